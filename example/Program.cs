@@ -7,13 +7,17 @@ using UnityEngine.UI;
 /// <summary>
 /// Does the engine's part on the stand-in: builds the level-selection screen and then the "Level"
 /// scene with the game's scripts wired as the scenes would wire them, sends Start, Update, button
-/// clicks and checkpoint crossings, and prints what a player would see.
+/// clicks and checkpoint crossings, and prints what a player would see. The tests open the same
+/// scenes.
 /// </summary>
 public static class Program {
 
-	static List<GameObject> scene = new List<GameObject> ();
+	public static List<GameObject> scene = new List<GameObject> ();
+	public static Loading loading;
+	public static Level level;
+	public static Accelaration menu;
 
-	static GameObject Make (string name) {
+	public static GameObject Make (string name) {
 		GameObject gameObject = new GameObject (name);
 		scene.Add (gameObject);
 		return gameObject;
@@ -23,7 +27,7 @@ public static class Program {
 		return Enumerable.Range (1, count).Select (n => Make (name + " " + n)).ToArray ();
 	}
 
-	static void Send (string methodName) {
+	public static void Send (string methodName) {
 		foreach (GameObject gameObject in scene.ToArray ()) {
 			gameObject.SendMessage (methodName);
 		}
@@ -33,41 +37,39 @@ public static class Program {
 		return string.Join (", ", objects.Where (gameObject => gameObject.activeSelf).Select (gameObject => gameObject.name));
 	}
 
-	static Loading AddLoadingScreen () {
-		Loading loading = Make ("Loading").AddComponent<Loading> ();
+	static void AddLoadingScreen () {
+		loading = Make ("Loading").AddComponent<Loading> ();
 		loading.LoadingScreen = Make ("LoadingScreen");
-		return loading;
 	}
 
-	public static void Main () {
-		// The level-selection screen, from no saved data.
+	/// <summary>
+	/// Opens the level-selection screen: three level pages, each with its lock object.
+	/// </summary>
+	public static LevelSelection OpenSelection () {
+		scene.Clear ();
 		GameObject screen = Make ("LevelSelection");
 		screen.AddComponent<AudioSource> ();
 		LevelSelection selection = screen.AddComponent<LevelSelection> ();
 		selection.LapText = Make ("LapText").AddComponent<Text> ();
 		selection.Level = MakeAll ("Level page", 3);
 		selection.LevelLock = MakeAll ("Lock of level", 3);
-		Loading loading = AddLoadingScreen ();
+		AddLoadingScreen ();
 		Send ("Start");
-		Console.WriteLine ("Level selection: laps " + selection.LapText.text + ", showing " + Shown (selection.Level));
-		selection.Next ();
-		Console.WriteLine ("Next lap: laps " + selection.LapText.text);
-		selection.LevelNext ();
-		Console.WriteLine ("Next level: showing " + Shown (selection.Level));
-		selection.LevelPrevious ();
-		Console.WriteLine ("Previous level: showing " + Shown (selection.Level));
-		selection.Play ();
-		Send ("Update");
-		Console.WriteLine ("Play asked for scene " + Application.levelRequested + "; loading screen shown: " + loading.LoadingScreen.activeSelf);
+		return selection;
+	}
 
-		// The "Level" scene, for the saved Level and Lap, with the bike that the bike screen saves.
+	/// <summary>
+	/// Opens the "Level" scene for the saved Level and Lap, with the bike that the bike screen
+	/// saves, the player's car and six opponents tagged AI1..AI6.
+	/// </summary>
+	public static CheckPoint OpenRace () {
 		scene.Clear ();
 		Application.loadedLevel = 2;
 		PlayerPrefs.SetInt ("SelectBike", 1);
-		Level level = Make ("Level").AddComponent<Level> ();
+		level = Make ("Level").AddComponent<Level> ();
 		level.AllLevel = MakeAll ("Environment", 3);
-		loading = AddLoadingScreen ();
-		Accelaration menu = Make ("PauseMenuScript").AddComponent<Accelaration> ();
+		AddLoadingScreen ();
+		menu = Make ("PauseMenuScript").AddComponent<Accelaration> ();
 		menu.PauseMenu = Make ("PauseMenu");
 		menu.PauseBtn = Make ("PauseBtn");
 		Make ("CountDown").AddComponent<StartCountDown> ();
@@ -92,6 +94,32 @@ public static class Program {
 		}
 		race.Enemy = opponents.Select (opponent => opponent.transform).ToArray ();
 		Send ("Start");
+		return race;
+	}
+
+	/// <summary>
+	/// The car drives through the race's checkpoint trigger.
+	/// </summary>
+	public static void Cross (CheckPoint race, GameObject car) {
+		race.gameObject.SendMessage ("OnTriggerEnter", car.GetComponent<Collider> ());
+	}
+
+	public static void Main () {
+		// The level-selection screen, from no saved data.
+		LevelSelection selection = OpenSelection ();
+		Console.WriteLine ("Level selection: laps " + selection.LapText.text + ", showing " + Shown (selection.Level));
+		selection.Next ();
+		Console.WriteLine ("Next lap: laps " + selection.LapText.text);
+		selection.LevelNext ();
+		Console.WriteLine ("Next level: showing " + Shown (selection.Level));
+		selection.LevelPrevious ();
+		Console.WriteLine ("Previous level: showing " + Shown (selection.Level));
+		selection.Play ();
+		Send ("Update");
+		Console.WriteLine ("Play asked for scene " + Application.levelRequested + "; loading screen shown: " + loading.LoadingScreen.activeSelf);
+
+		CheckPoint race = OpenRace ();
+		GameObject player = race.playerBike [0].gameObject;
 		Send ("Update");
 		Console.WriteLine ("Race scene: " + Shown (level.AllLevel) + " shown; loading screen shown: " + loading.LoadingScreen.activeSelf
 			+ "; lap " + race.Lap.text + race.TotalLap1.text);
@@ -110,8 +138,8 @@ public static class Program {
 
 		// Each round, opponent 3, the player and opponent 5 cross the finish trigger in that order.
 		for (int round = 0; round <= CarCheckPoint.totalLap; round++) {
-			foreach (GameObject car in new[] { opponents [2], player, opponents [4] }) {
-				race.gameObject.SendMessage ("OnTriggerEnter", car.GetComponent<Collider> ());
+			foreach (GameObject car in new[] { race.Enemy [2].gameObject, player, race.Enemy [4].gameObject }) {
+				Cross (race, car);
 				if (car == player) {
 					Console.WriteLine ("Player crossed: lap " + race.Lap.text + race.TotalLap1.text);
 				}

@@ -1,18 +1,15 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Each test builds its scene as the engine would and starts from no saved data. One class, so the
-/// engine's statics are never shared by two tests at once.
+/// Each test opens the example's scenes, wired as the program wires them, from no saved data. One
+/// class, so the engine's statics are never shared by two tests at once.
 /// </summary>
 public class GameTests {
 
-	List<GameObject> scene = new List<GameObject> ();
 	LevelSelection selection;
-	GameObject[] pages, locks;
 	CheckPoint race;
 	GameObject player;
 	GameObject[] opponents;
@@ -20,73 +17,26 @@ public class GameTests {
 	public GameTests () {
 		PlayerPrefs.DeleteAll ();
 		Application.levelRequested = null;
-	}
-
-	GameObject Make (string name) {
-		GameObject gameObject = new GameObject (name);
-		scene.Add (gameObject);
-		return gameObject;
-	}
-
-	GameObject[] MakeAll (string name, int count) {
-		return Enumerable.Range (1, count).Select (n => Make (name + n)).ToArray ();
-	}
-
-	void Send (string methodName) {
-		foreach (GameObject gameObject in scene.ToArray ()) {
-			gameObject.SendMessage (methodName);
-		}
-	}
-
-	void OpenSelection () {
-		GameObject screen = Make ("LevelSelection");
-		screen.AddComponent<AudioSource> ();
-		selection = screen.AddComponent<LevelSelection> ();
-		selection.LapText = Make ("LapText").AddComponent<Text> ();
-		selection.Level = pages = MakeAll ("Page", 3);
-		selection.LevelLock = locks = MakeAll ("Lock", 3);
-		Send ("Start");
-	}
-
-	GameObject Car<TController> (string tag) where TController : Component, new() {
-		GameObject car = Make (tag);
-		car.tag = tag;
-		car.AddComponent<TController> ();
-		car.AddComponent<Collider> ();
-		return car;
+		Program.scene.Clear ();
 	}
 
 	void OpenRace (int laps, int level) {
 		PlayerPrefs.SetInt ("Lap", laps);
 		PlayerPrefs.SetInt ("Level", level);
-		PlayerPrefs.SetInt ("SelectBike", 1);
-		Make ("CountDown").AddComponent<StartCountDown> ();
-		race = Make ("CheckPoint").AddComponent<CheckPoint> ();
-		race.scoreCard = Make ("ScoreCard");
-		race.pause = Make ("PauseBtn");
-		race.Lap = Make ("Lap").AddComponent<Text> ();
-		race.TotalLap1 = Make ("TotalLap").AddComponent<Text> ();
-		race.name = MakeAll ("Name", 7).Select (slot => slot.AddComponent<Text> ()).ToArray ();
-		player = Car<RCCCarControllerV2> ("Player");
-		player.AddComponent<CarCheckPoint> ().checkPoint = race.transform;
-		race.playerBike = new[] { player.transform };
-		opponents = Enumerable.Range (1, 6).Select (n => Car<EnemyRCCCarController> ("AI" + n)).ToArray ();
-		foreach (GameObject opponent in opponents) {
-			opponent.AddComponent<AICheckPoint> ().checkPoint = race.transform;
-		}
-		race.Enemy = opponents.Select (opponent => opponent.transform).ToArray ();
-		Send ("Start");
+		race = Program.OpenRace ();
+		player = race.playerBike [0].gameObject;
+		opponents = race.Enemy.Select (opponent => opponent.gameObject).ToArray ();
 	}
 
 	void Cross (GameObject car, int times) {
 		for (int n = 0; n < times; n++) {
-			race.gameObject.SendMessage ("OnTriggerEnter", car.GetComponent<Collider> ());
+			Program.Cross (race, car);
 		}
 	}
 
 	void RunCountDown () {
 		while (!StartCountDown.start) {
-			Send ("Update");
+			Program.Send ("Update");
 		}
 	}
 
@@ -94,17 +44,18 @@ public class GameTests {
 	public void LevelSelectionOpensWithLapOneAndLocksPastLevelUnlock () {
 		PlayerPrefs.SetInt ("Lap", 4);
 		PlayerPrefs.SetInt ("LevelUnlock", 2);
-		OpenSelection ();
+		selection = Program.OpenSelection ();
+		GameObject[] pages = Program.scene.Where (page => page.name.StartsWith ("Level page")).ToArray ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("Lap"));
 		Assert.Equal ("1", selection.LapText.text);
 		Assert.Equal (new[] { true, false, false }, pages.Select (page => page.activeSelf));
 		Assert.Same (pages [1], selection.Level [1]);
-		Assert.Same (locks [2], selection.Level [2]);
+		Assert.Same (selection.LevelLock [2], selection.Level [2]);
 	}
 
 	[Fact]
 	public void LapChoiceStaysWithinOneToSix () {
-		OpenSelection ();
+		selection = Program.OpenSelection ();
 		selection.Previous ();
 		Assert.Equal ("1", selection.LapText.text);
 		for (int n = 0; n < 7; n++) {
@@ -118,16 +69,16 @@ public class GameTests {
 
 	[Fact]
 	public void PagingShowsOnePageAndPlayLoadsOnlyUnlockedLevels () {
-		OpenSelection ();
+		selection = Program.OpenSelection ();
 		selection.LevelNext ();
-		Assert.False (pages [0].activeSelf);
-		Assert.True (locks [1].activeSelf);
+		Assert.False (selection.Level [0].activeSelf);
+		Assert.True (selection.LevelLock [1].activeSelf);
 		selection.Play ();
 		Assert.True (selection.GetComponent<AudioSource> ().isPlaying);
 		Assert.Null (Application.levelRequested);
 		selection.LevelPrevious ();
-		Assert.True (pages [0].activeSelf);
-		Assert.False (locks [1].activeSelf);
+		Assert.True (selection.Level [0].activeSelf);
+		Assert.False (selection.LevelLock [1].activeSelf);
 		selection.Play ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("Level"));
 		Assert.Equal ("Level", Application.levelRequested);
@@ -135,41 +86,32 @@ public class GameTests {
 
 	[Fact]
 	public void BackAsksForMainMenu () {
-		OpenSelection ();
+		selection = Program.OpenSelection ();
 		selection.Back ();
 		Assert.Equal ("MainMenu", Application.levelRequested);
 	}
 
 	[Fact]
 	public void LoadingScreenIsShownWhileASceneLoads () {
-		OpenSelection ();
-		Loading loading = Make ("Loading").AddComponent<Loading> ();
-		loading.LoadingScreen = Make ("LoadingScreen");
+		selection = Program.OpenSelection ();
 		selection.Play ();
-		Send ("Update");
-		Assert.True (loading.LoadingScreen.activeSelf);
-		Accelaration menu = Make ("Menu").AddComponent<Accelaration> ();
-		menu.PauseMenu = Make ("PauseMenu");
-		menu.PauseBtn = Make ("PauseBtn");
-		menu.Start ();
-		Send ("Update");
-		Assert.False (loading.LoadingScreen.activeSelf);
+		Program.Send ("Update");
+		Assert.True (Program.loading.LoadingScreen.activeSelf);
+		OpenRace (1, 1);
+		Program.Send ("Update");
+		Assert.False (Program.loading.LoadingScreen.activeSelf);
 	}
 
 	[Fact]
 	public void LevelShowsOnlyTheSavedLevelsEnvironment () {
-		PlayerPrefs.SetInt ("Level", 2);
-		Level level = Make ("Level").AddComponent<Level> ();
-		level.AllLevel = MakeAll ("Environment", 3);
-		Send ("Start");
-		Assert.Equal (new[] { false, true, false }, level.AllLevel.Select (environment => environment.activeSelf));
+		OpenRace (1, 2);
+		Assert.Equal (new[] { false, true, false }, Program.level.AllLevel.Select (environment => environment.activeSelf));
 	}
 
 	[Fact]
 	public void PauseMenuPausesResumesAndLeaves () {
-		Accelaration menu = Make ("Menu").AddComponent<Accelaration> ();
-		menu.PauseMenu = Make ("PauseMenu");
-		menu.PauseBtn = Make ("PauseBtn");
+		OpenRace (1, 1);
+		Accelaration menu = Program.menu;
 		Time.timeScale = 0;
 		menu.Start ();
 		Assert.Equal (1, Time.timeScale);
@@ -194,7 +136,7 @@ public class GameTests {
 	public void PlayerLapsCountOnlyAtItsOwnCheckPoint () {
 		OpenRace (2, 1);
 		Transform own = player.GetComponent<CarCheckPoint> ().checkPoint;
-		player.GetComponent<CarCheckPoint> ().checkPoint = Make ("Other").transform;
+		player.GetComponent<CarCheckPoint> ().checkPoint = Program.Make ("Other").transform;
 		Cross (player, 1);
 		Assert.Equal (-1, CarCheckPoint.currentLap);
 		player.GetComponent<CarCheckPoint> ().checkPoint = own;
@@ -217,7 +159,7 @@ public class GameTests {
 			Cross (opponents [n], 2);
 		}
 		Cross (player, 2);
-		Send ("Update");
+		Program.Send ("Update");
 		Assert.Equal ("Player", race.name [place - 1].text);
 		Assert.True (race.scoreCard.activeSelf);
 		Assert.False (race.pause.activeSelf);
@@ -238,42 +180,42 @@ public class GameTests {
 		OpenRace (1, 1);
 		RunCountDown ();
 		Cross (opponents [1], 2);
-		Assert.Equal ("AI2", race.name [0].text);
+		Assert.Equal ("Opponent 2", race.name [0].text);
 		Assert.False (opponents [1].GetComponent<EnemyRCCCarController> ().canControl);
 		Cross (opponents [0], 1);
-		Send ("Update");
+		Program.Send ("Update");
 		Assert.True (opponents [0].GetComponent<EnemyRCCCarController> ().canControl);
 		Assert.False (opponents [1].GetComponent<EnemyRCCCarController> ().canControl);
 		Cross (opponents [0], 1);
-		Assert.Equal ("AI1", race.name [1].text);
+		Assert.Equal ("Opponent 1", race.name [1].text);
 		Assert.Equal (1f, opponents [0].GetComponent<AICheckPoint> ().currentLap);
 	}
 
 	[Fact]
 	public void CountDownHoldsTheCarsAndPauseHaltsIt () {
 		OpenRace (1, 1);
-		StartCountDown countDown = scene [0].GetComponent<StartCountDown> ();
-		Send ("Update");
+		StartCountDown countDown = Program.scene.Single (gameObject => gameObject.name == "CountDown").GetComponent<StartCountDown> ();
+		Program.Send ("Update");
 		Time.timeScale = 0;
 		float left = countDown.countDown;
-		Send ("Update");
+		Program.Send ("Update");
 		Assert.Equal (left, countDown.countDown);
 		Assert.False (player.GetComponent<RCCCarControllerV2> ().canControl);
 		Time.timeScale = 1;
 		RunCountDown ();
-		Send ("Update");
+		Program.Send ("Update");
 		Assert.True (player.GetComponent<RCCCarControllerV2> ().canControl);
 	}
 
 	[Fact]
 	public void CarRankingPrefersThePlayersController () {
-		GameObject car = Make ("Car");
+		GameObject car = Program.Make ("Car");
 		car.AddComponent<EnemyRCCCarController> ().rankCount = 5;
 		CarRanking ranking = car.AddComponent<CarRanking> ();
-		Send ("Update");
+		Program.Send ("Update");
 		Assert.Equal (5, ranking.checkpointCounter);
 		car.AddComponent<RCCCarControllerV2> ().rankCount = 3;
-		Send ("Update");
+		Program.Send ("Update");
 		Assert.Equal (3, ranking.checkpointCounter);
 	}
 }
