@@ -11,10 +11,10 @@ public class CheckPoint : MonoBehaviour {
 		public Text[] name;
 		public Transform playerTransform;
 		/// <summary>
-		/// Next free slot in name. After i++ it is the place just recorded. Each instance keeps its
+		/// Next free slot in name. After place++ it is the place just recorded. Each instance keeps its
 		/// own count, starting at 0 each scene.
 		/// </summary>
-		int i;
+		int place;
 		public Text Lap;
 		public Text TotalLap1;
 		public Transform[] Enemy;
@@ -188,13 +188,13 @@ public class CheckPoint : MonoBehaviour {
 				if (CarCheckPoint.totalLap == CarCheckPoint.currentLap) {
 						if (collider.gameObject.tag == "Player") {
 				// name needs a slot for every car recorded here, up to seven.
-				name [i].text = collider.gameObject.name;
+				name [place].text = collider.gameObject.name;
 
 
-				i++;
+				place++;
 				// First place pays 5000*(Level+1); for example, Level 4 gives 25000. Levels
 				// outside 1 to 16 pay nothing but still unlock.
-				if (i==1) {
+				if (place==1) {
 										if (PlayerPrefs.GetInt ("Level") == 1) {
 												PlayerPrefs.SetInt ("Rupees", PlayerPrefs.GetInt ("Rupees") + 10000);
 										} else if (PlayerPrefs.GetInt ("Level") == 2) {
@@ -234,7 +234,7 @@ public class CheckPoint : MonoBehaviour {
 				if (PlayerPrefs.GetInt ("LevelUnlock") <= PlayerPrefs.GetInt ("Level")) {
 						PlayerPrefs.SetInt ("LevelUnlock",PlayerPrefs.GetInt ("Level")+1); 
 					}
-								} else if (i == 2) {
+								} else if (place == 2) {
 										// Second place pays half of first, 2500*(Level+1); Level 4
 										// gives 12500. Third place and later get no money and no
 										// unlock.
@@ -287,47 +287,47 @@ public class CheckPoint : MonoBehaviour {
 						// totalLap. It is stopped here at once, and Update keeps it stopped.
 						if (Enemy [0].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) {
 								if (collider.gameObject.tag == "AI1") {
-										name [i].text = collider.gameObject.name;
-										i++;
+										name [place].text = collider.gameObject.name;
+										place++;
 										Enemy [0].GetComponent<EnemyRCCCarController> ().canControl = false;
 								}
 						}
 						if (Enemy [1].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) {
 								if (collider.gameObject.tag == "AI2") {
-										name [i].text = collider.gameObject.name;
-										i++;
+										name [place].text = collider.gameObject.name;
+										place++;
 										Enemy [1].GetComponent<EnemyRCCCarController> ().canControl = false;
 								}
 						}
 						if (Enemy [2].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) {
 								if (collider.gameObject.tag == "AI3") {
-										name [i].text = collider.gameObject.name;
+										name [place].text = collider.gameObject.name;
 					
-										i++;
+										place++;
 										Enemy [2].GetComponent<EnemyRCCCarController> ().canControl = false;
 								}
 						}
 						if (Enemy [3].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) {
 								if (collider.gameObject.tag == "AI4") {
-										name [i].text = collider.gameObject.name;
+										name [place].text = collider.gameObject.name;
 					
-										i++;
+										place++;
 										Enemy [3].GetComponent<EnemyRCCCarController> ().canControl = false;
 								}
 						}
 						if (Enemy [4].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) {
 								if (collider.gameObject.tag == "AI5") {
-										name [i].text = collider.gameObject.name;
+										name [place].text = collider.gameObject.name;
 					
-										i++;
+										place++;
 										Enemy [4].GetComponent<EnemyRCCCarController> ().canControl = false;
 								}
 						}
 						if (Enemy [5].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) {
 								if (collider.gameObject.tag == "AI6") {
-										name [i].text = collider.gameObject.name;
+										name [place].text = collider.gameObject.name;
 					
-										i++;
+										place++;
 										Enemy [5].GetComponent<EnemyRCCCarController> ().canControl = false;
 								}
 						}
