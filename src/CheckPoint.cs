@@ -18,7 +18,6 @@ public class CheckPoint : MonoBehaviour {
 		public Text Lap;
 		public Text TotalLap1;
 		public Transform[] Enemy;
-		float a;
 		public int selectBike;
 		public GameObject pause;
 	   void Start () {
