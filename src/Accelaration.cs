@@ -11,7 +11,7 @@ public class Accelaration : MonoBehaviour {
 				/// </summary>
 				public void Start() {
 					Time.timeScale = 1;
-			Loading.Loading1 = false;
+			Loading.loading = false;
 			PauseMenu.SetActive (false);
 			PauseBtn.SetActive (true);
 				
@@ -35,11 +35,11 @@ public class Accelaration : MonoBehaviour {
 	}
 
 		public void Restart() {
-				Loading.Loading1 = true;
+				Loading.loading = true;
 				Application.LoadLevelAsync(Application.loadedLevel);
 		}
 				public void Home() {
-					Loading.Loading1 = true;
+					Loading.loading = true;
 					Application.LoadLevelAsync("MainMenu");
 				}
 }

@@ -11,7 +11,7 @@ public class LevelSelection : MonoBehaviour {
 	public AudioClip BC;
 	// Use this for initialization
 	void Start () {
-		Loading.Loading1 = false;
+		Loading.loading = false;
 		lap = 1;
 		Time.timeScale = 1;
 		// Lap resets to 1 and is saved on each opening, matching the label.
@@ -54,7 +54,7 @@ public class LevelSelection : MonoBehaviour {
 		gameObject.GetComponent<AudioSource> ().Play ();
 		// Locked levels only play the click.
 		if(level<=levelunlock){
-						Loading.Loading1 = true;
+						Loading.loading = true;
 						PlayerPrefs.SetInt ("Level", level);
 						Application.LoadLevelAsync ("Level");
 						
@@ -112,7 +112,7 @@ public class LevelSelection : MonoBehaviour {
 	public void Back(){
 				gameObject.GetComponent<AudioSource> ().clip = BC;
 				gameObject.GetComponent<AudioSource> ().Play ();
-		Loading.Loading1 = true;
+		Loading.loading = true;
 		Application.LoadLevelAsync ("MainMenu");
 	}
 		

@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// The loading screen. Scripts set Loading1 true just before they ask for another scene and false
+/// The loading screen. Scripts set loading true just before they ask for another scene and false
 /// when a scene opens; LoadingScreen is shown exactly while it is true.
 /// </summary>
 public class Loading : MonoBehaviour {
 
-	public static bool Loading1;
+	public static bool loading;
 	public GameObject LoadingScreen;
 
 	void Update () {
-		LoadingScreen.SetActive (Loading1);
+		LoadingScreen.SetActive (loading);
 	}
 }
